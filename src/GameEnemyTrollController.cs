@@ -1,0 +1,118 @@
+using UnityEngine;
+
+public class GameEnemyTrollController : MonoBehaviour
+{
+
+	/// <summary>
+	/// Distance moved down per second of frame time; never below 1.2.
+	/// </summary>
+	private float currentWalkingPitch;
+	private float currentWalkingPitchAccelerationInterval;
+	private bool alive;
+	
+	// Public Getter: is enemy troll alive
+	public bool isAlive {
+		get {
+			return alive;
+		}
+	}
+
+	// Public Method: enemy troll die
+	public void die() {
+		// This guard makes dying happen once, so the smash sound and the Die trigger never repeat.
+		if (alive) {
+			// Clears a pending Walk trigger so it cannot fire after Die.
+			GetComponent<Animator>().ResetTrigger("Walk");
+			GetComponent<Animator>().SetTrigger("Die");
+			// Stops the downward movement, so a dead troll stays where it fell.
+			CancelInvoke("applyWalkingPitchInvokeCallback");
+			playSoundEffect("troll_smash");
+			alive = false;
+		}
+	}
+
+	// Public method: enemy troll walk 
+	public void walk() {
+		if (!alive) {
+			GetComponent<Animator>().ResetTrigger("Die");
+			GetComponent<Animator>().SetTrigger("Walk");
+			InvokeRepeating("applyWalkingPitchInvokeCallback", 0.03f, 0.03f);
+		}
+	}
+
+	// Public Method: troll not killed mark passed function
+	public void markPassed() {
+		playSoundEffect("troll_pass");
+	}
+	
+	// Systematic method: start
+	void Start() {
+		// Preset current walking pitch
+		currentWalkingPitch = 1.2f;
+		
+		// Preset alive
+		alive = true;
+
+		// Init and invoke callback for accelerating walking pitch interval
+		InvokeRepeating("accelerateWalkingPitchIntervalInvokeCallback", 0.05f, 0.05f);
+
+		// Init and invoke callback for applying walking pitch
+		InvokeRepeating("applyWalkingPitchInvokeCallback", 0.03f, 0.03f);
+
+		
+	}
+
+	// InvokeRepeating callback: accelerate walking pitch interval
+	private void accelerateWalkingPitchIntervalInvokeCallback() {
+		// Enemy troll create interval will not change constantly, so it needs to be accellerated as the playing time increases
+		accelerateEnemyTrollCreationInterval();
+
+		// If the enemy troll creation interval reached limit, invoking callback needs to be canceled
+		verifyAccelerationEnemyTrollCreationIntervalInvokingNecessity();
+	}
+
+	// InvokeRepeating callback: apply walking pitch
+	private void applyWalkingPitchInvokeCallback() {
+		applyWalkingPitch();
+	}
+
+	// Apply walking pitch
+	private void applyWalkingPitch() {
+		Transform transform = GetComponent<Transform>() as Transform;
+		Vector3 position = transform.localPosition;
+		// Example: a pitch of 1.2 with a 0.02 s frame moves 0.024 units per call.
+		position.y -= currentWalkingPitch * Time.deltaTime;
+		transform.localPosition = position;
+	}
+
+	// accelerateWalkingPitchInterval
+	private void accelerateEnemyTrollCreationInterval() {
+		currentWalkingPitch += -0.02f;
+		if (currentWalkingPitch < 1.2f) {
+			currentWalkingPitch = 1.2f;
+		}
+	}
+
+	// Verify whether or not accelerateEnemyTrollCreationIntervalInvokeCallback should be canceled
+	private void verifyAccelerationEnemyTrollCreationIntervalInvokingNecessity() {
+		// Exact float equality holds because the clamp assigns this same literal.
+		if (currentWalkingPitch == 1.2f) {
+			CancelInvoke("accelerateWalkingPitchIntervalInvokeCallback");
+		}
+	}
+
+	// Play sound effect
+	private void playSoundEffect(string name) {
+		AudioSource[] audioSources = GetComponents<AudioSource>() as AudioSource[];
+		for (int i = 0; i < audioSources.Length; i++) {
+			AudioSource audioSource = audioSources[i] as AudioSource;
+			// The first source whose clip name matches plays; with no match nothing plays.
+			if (audioSource.clip.name == name) {
+				audioSource.Play();
+				break;
+			}
+		}
+	}
+
+
+}
