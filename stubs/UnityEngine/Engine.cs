@@ -300,6 +300,7 @@ namespace UnityEngine
 			transform.parent = null;
 			scene.Remove( obj );
 			invokes.RemoveAll( invocation => invocation.target.gameObject == obj );
+			overlapping.RemoveWhere( pair => pair.Item2.gameObject == obj );
 		}
 	}
 }
