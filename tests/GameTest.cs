@@ -75,6 +75,14 @@ public abstract class GameTest
 	protected static string backgroundSprite() => Find( "Background" ).GetComponent<SpriteRenderer>().sprite.name;
 	protected static Vector3 Position( GameObject obj ) => obj.GetComponent<Transform>().position;
 
+	// The game, half a second in: its first troll is on its way.
+	protected static GameObject StartGameWithATroll()
+	{
+		Load( "GameScene" );
+		Run( 0.5f );
+		return Trolls[ 0 ];
+	}
+
 	protected static void PlayUntilGameOver()
 	{
 		for( int second = 0; second < 10 && Find( "GameOver" ) == null; second++ ) Run( 1 );

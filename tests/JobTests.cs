@@ -75,9 +75,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job04_ATrollWalksDownStopsWhenDeadAndWalksAgain()
 	{
-		Load( "GameScene" );
-		Run( 0.6f );
-		GameObject troll = Trolls[ 0 ];
+		GameObject troll = StartGameWithATroll();
 		GameEnemyTrollController controller = troll.GetComponent<GameEnemyTrollController>();
 		float y = Position( troll ).y;
 		Run( 0.5f );
@@ -96,9 +94,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job05_TappingATrollKillsItScoresAndRemovesItASecondLater()
 	{
-		Load( "GameScene" );
-		Run( 0.5f );
-		GameObject troll = Trolls[ 0 ];
+		GameObject troll = StartGameWithATroll();
 		Tap( 5, 400 );
 		Assert.Equal( 0, Gameplay.scores );
 		Tap( troll );

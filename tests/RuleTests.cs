@@ -76,9 +76,7 @@ public class RuleTests : GameTest
 	[Fact]
 	public void ASecondTapOnADyingTrollScoresNothing()
 	{
-		Load( "GameScene" );
-		Run( 0.5f );
-		GameObject troll = Trolls[ 0 ];
+		GameObject troll = StartGameWithATroll();
 		Tap( troll );
 		Tap( troll );
 		Assert.Equal( 1, Gameplay.scores );
