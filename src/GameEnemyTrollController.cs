@@ -4,7 +4,7 @@ public class GameEnemyTrollController : MonoBehaviour
 {
 
 	/// <summary>
-	/// Distance moved down per second of frame time; never below 1.2.
+	/// Distance moved down per second of game time; never below 1.2.
 	/// </summary>
 	private float currentWalkingPitch;
 	private float currentWalkingPitchAccelerationInterval;
@@ -80,8 +80,8 @@ public class GameEnemyTrollController : MonoBehaviour
 	private void applyWalkingPitch() {
 		Transform transform = GetComponent<Transform>() as Transform;
 		Vector3 position = transform.localPosition;
-		// Example: a pitch of 1.2 with a 0.02 s frame moves 0.024 units per call.
-		position.y -= currentWalkingPitch * Time.deltaTime;
+		// Example: a pitch of 1.2 moves 0.036 units per call, one call each 0.03 s.
+		position.y -= currentWalkingPitch * GameplayConstants.enemyTrollWalkingPitchApplyingInterval;
 		transform.localPosition = position;
 	}
 

@@ -64,7 +64,7 @@ public class GameplayController : MonoBehaviour
 
 	void Update()
 	{
-		if( Input.touchCount > 0 )
+		if( Input.touchCount > 0 && ! isGamePaused() )
 		{
 			foreach( Touch touch in Input.touches )
 			{
@@ -112,6 +112,7 @@ public class GameplayController : MonoBehaviour
 
 		GUI.Label( new Rect( width * 0.05f, height * 0.9f, width * 0.5f, height * 0.15f ), "Score: " + scores.ToString(), labelGUIStyle );
 		GUI.Label( new Rect( width * 0.85f, height * 0.9f, width * 0.5f, height * 0.15f ), "Lives: " + lives.ToString(), labelGUIStyle );
+		if( lives == 0 ) GUI.Label( new Rect( width * 0.5f, height * 0.5f, width * 0.3f, height * 0.1f ), "GAME OVER" );
 		
 		if( isGamePaused() )
 		{
@@ -225,10 +226,6 @@ public class GameplayController : MonoBehaviour
 		// Checks for exactly zero, so lives must start above zero for the game to end.
 		if( lives == 0 )
 		{
-			int width = Screen.width;
-			int height = Screen.height;
-			GUI.Label( new Rect( width * 0.5f, height * 0.5f, width * 0.3f, height * 0.1f ), "GAME OVER" );
-			
 			handleGameEnd();
 		}
 	}
@@ -303,7 +300,7 @@ public class GameplayController : MonoBehaviour
 	{
 		// Index runs from 0 to 4, matching clips named troll_growl_0 to troll_growl_4 on this
 		// object.
-		int randomGrowlSoundIndex = (int)( GameplayConstants.enemyTrollGrowlSoundsNumber * UnityEngine.Random.Range( 0.0f, 1.0f ) );
+		int randomGrowlSoundIndex = UnityEngine.Random.Range( 0, GameplayConstants.enemyTrollGrowlSoundsNumber );
 		string soundName = "troll_growl_" + randomGrowlSoundIndex.ToString();
 		playSoundEffect( soundName );
 	}

@@ -77,16 +77,21 @@ public class JobTests : GameTest
 	{
 		GameObject troll = StartGameWithATroll();
 		GameEnemyTrollController controller = troll.GetComponent<GameEnemyTrollController>();
+		// It moves in steps of 0.036, one each 0.03 s.
 		float y = Position( troll ).y;
 		Run( 0.5f );
-		Assert.Equal( y - 0.6f, Position( troll ).y, 3 );
+		Assert.Equal( y - 0.6f, Position( troll ).y, 0.04f );
 		controller.die();
 		y = Position( troll ).y;
 		Run( 0.5f );
 		Assert.Equal( y, Position( troll ).y );
 		controller.walk();
 		Run( 0.5f );
-		Assert.Equal( y - 0.6f, Position( troll ).y, 3 );
+		Assert.Equal( y - 0.6f, Position( troll ).y, 0.04f );
+		// As far at 60 frames a second as at 30.
+		y = Position( troll ).y;
+		for( int frame = 0; frame < 30; frame++ ) Engine.Step( 1 / 60f );
+		Assert.Equal( y - 0.6f, Position( troll ).y, 0.04f );
 		controller.markPassed();
 		Assert.Contains( "Sound troll_pass", Printed );
 	}
@@ -97,6 +102,10 @@ public class JobTests : GameTest
 		GameObject troll = StartGameWithATroll();
 		Tap( 5, 400 );
 		Assert.Equal( 0, Gameplay.scores );
+		Back();
+		Tap( troll );
+		Assert.Equal( 0, Gameplay.scores );
+		Back();
 		Tap( troll );
 		Assert.Contains( "GameEnemyTrollPrefab(Clone): animation Die", Printed );
 		Assert.Contains( "Sound troll_smash", Printed );

@@ -90,8 +90,10 @@ namespace UnityEngine
 			return Engine.tap.HasValue && position.Contains( Engine.tap.Value );
 		}
 
+		// As in Unity, a GUI call anywhere but in OnGUI throws.
 		private static void draw( string kind, Rect position, string text, GUIStyle style )
 		{
+			if( !Engine.inGUI ) throw new ArgumentException( "GUI functions can only be called from inside OnGUI." );
 			Texture2D background = style == null ? null : style.normal.background;
 			Engine.drawn.Add( new Engine.Drawing { kind = kind, rect = position, text = text, background = background == null ? null : background.name } );
 		}
@@ -185,6 +187,7 @@ namespace UnityEngine
 		internal static string levelToLoad;
 		internal static Vector2? tap;
 		internal static bool back;
+		internal static bool inGUI;
 		private static HashSet<Tuple<BoxCollider2D, BoxCollider2D>> overlapping = new HashSet<Tuple<BoxCollider2D, BoxCollider2D>>();
 		private static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 
@@ -252,10 +255,11 @@ namespace UnityEngine
 				Send( behaviour, "Start" );
 			}
 			foreach( MonoBehaviour behaviour in running ) Send( behaviour, "Update" );
-			// Each due invoke runs once a frame at most; none is due while game time stands still.
-			foreach( Invocation invocation in invokes.Where( invocation => invocation.due <= now && Time.deltaTime > 0 ).ToArray() )
+			// Invokes run in the order they fell due, a repeating one as many times as it fell due in
+			// this frame; none is due while game time stands still.
+			Invocation invocation;
+			while( Time.deltaTime > 0 && ( invocation = invokes.Where( due => due.due <= now ).OrderBy( due => due.due ).FirstOrDefault() ) != null )
 			{
-				if( !invokes.Contains( invocation ) ) continue;
 				if( invocation.repeatRate < 0 ) invokes.Remove( invocation );
 				else invocation.due += invocation.repeatRate;
 				Send( invocation.target, invocation.method );
@@ -275,7 +279,9 @@ namespace UnityEngine
 					else if( overlapping.Add( pair ) ) foreach( MonoBehaviour behaviour in trigger.GetComponents<MonoBehaviour>() ) Send( behaviour, "OnTriggerEnter2D", other );
 				}
 			}
+			inGUI = true;
 			foreach( MonoBehaviour behaviour in behaviours() ) Send( behaviour, "OnGUI" );
+			inGUI = false;
 			tap = null;
 			back = false;
 			if( levelToLoad != null ) LoadScene( levelToLoad );

@@ -127,5 +127,11 @@ namespace UnityEngine
 		{
 			return min + (float)random.NextDouble() * ( max - min );
 		}
+
+		// The maximum is left out.
+		public static int Range( int min, int max )
+		{
+			return random.Next( min, max );
+		}
 	}
 }
