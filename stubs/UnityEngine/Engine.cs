@@ -64,7 +64,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float timeScale = 1;
-		public static float deltaTime { get; internal set; }
 	}
 
 	public static class GUI
@@ -245,8 +244,8 @@ namespace UnityEngine
 
 		public static void Step( float length )
 		{
-			Time.deltaTime = length * Time.timeScale;
-			now += Time.deltaTime;
+			float gameTime = length * Time.timeScale;
+			now += gameTime;
 			drawn.Clear();
 			MonoBehaviour[] running = behaviours();
 			foreach( MonoBehaviour behaviour in running.Where( behaviour => !behaviour.started ) )
@@ -258,7 +257,7 @@ namespace UnityEngine
 			// Invokes run in the order they fell due, a repeating one as many times as it fell due in
 			// this frame; none is due while game time stands still.
 			Invocation invocation;
-			while( Time.deltaTime > 0 && ( invocation = invokes.Where( due => due.due <= now ).OrderBy( due => due.due ).FirstOrDefault() ) != null )
+			while( gameTime > 0 && ( invocation = invokes.Where( waiting => waiting.due <= now ).MinBy( waiting => waiting.due ) ) != null )
 			{
 				if( invocation.repeatRate < 0 ) invokes.Remove( invocation );
 				else invocation.due += invocation.repeatRate;
