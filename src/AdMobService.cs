@@ -4,7 +4,7 @@ using GoogleMobileAds.Api;
 public class AdMobService
 {
 	protected BannerView bannerView;
-	private static readonly string bannerAdBlockID = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
+	private static readonly string bannerAdUnitID = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
 
 	#region Singleton
 	
@@ -14,7 +14,7 @@ public class AdMobService
 	/// </summary>
 	private AdMobService()
 	{
-		bannerView = new BannerView( bannerAdBlockID, AdSize.Banner, AdPosition.Top ); 
+		bannerView = new BannerView( bannerAdUnitID, AdSize.Banner, AdPosition.Top ); 
 		AdRequest request = new AdRequest.Builder().AddTestDevice( AdRequest.TestDeviceSimulator ).Build();
 		bannerView.LoadAd( request );
 	}

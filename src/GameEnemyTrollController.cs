@@ -53,8 +53,8 @@ public class GameEnemyTrollController : MonoBehaviour
 		// Preset alive
 		alive = true;
 
-		// Init and invoke callback for accelerating walking pitch interval
-		InvokeRepeating("accelerateWalkingPitchIntervalInvokeCallback", 0.05f, 0.05f);
+		// Init and invoke callback for accelerating walking pitch
+		InvokeRepeating("accelerateWalkingPitchInvokeCallback", 0.05f, 0.05f);
 
 		// Init and invoke callback for applying walking pitch
 		InvokeRepeating("applyWalkingPitchInvokeCallback", 0.03f, 0.03f);
@@ -62,13 +62,13 @@ public class GameEnemyTrollController : MonoBehaviour
 		
 	}
 
-	// InvokeRepeating callback: accelerate walking pitch interval
-	private void accelerateWalkingPitchIntervalInvokeCallback() {
-		// Enemy troll create interval will not change constantly, so it needs to be accellerated as the playing time increases
-		accelerateEnemyTrollCreationInterval();
+	// InvokeRepeating callback: accelerate walking pitch
+	private void accelerateWalkingPitchInvokeCallback() {
+		// Walking pitch is accelerated step by step as the walking time increases
+		accelerateWalkingPitch();
 
-		// If the enemy troll creation interval reached limit, invoking callback needs to be canceled
-		verifyAccelerationEnemyTrollCreationIntervalInvokingNecessity();
+		// If the walking pitch reached its limit, invoking callback needs to be canceled
+		verifyWalkingPitchAccelerationInvokingNecessity();
 	}
 
 	// InvokeRepeating callback: apply walking pitch
@@ -85,19 +85,19 @@ public class GameEnemyTrollController : MonoBehaviour
 		transform.localPosition = position;
 	}
 
-	// accelerateWalkingPitchInterval
-	private void accelerateEnemyTrollCreationInterval() {
+	// Accelerate walking pitch
+	private void accelerateWalkingPitch() {
 		currentWalkingPitch += -0.02f;
 		if (currentWalkingPitch < 1.2f) {
 			currentWalkingPitch = 1.2f;
 		}
 	}
 
-	// Verify whether or not accelerateEnemyTrollCreationIntervalInvokeCallback should be canceled
-	private void verifyAccelerationEnemyTrollCreationIntervalInvokingNecessity() {
+	// Verify whether or not accelerateWalkingPitchInvokeCallback should be canceled
+	private void verifyWalkingPitchAccelerationInvokingNecessity() {
 		// Exact float equality holds because the clamp assigns this same literal.
 		if (currentWalkingPitch == 1.2f) {
-			CancelInvoke("accelerateWalkingPitchIntervalInvokeCallback");
+			CancelInvoke("accelerateWalkingPitchInvokeCallback");
 		}
 	}
 

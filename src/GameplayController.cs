@@ -85,7 +85,7 @@ public class GameplayController : MonoBehaviour
 							{
 								showEnemyTrollDeathAnimation( collide.gameObject );
 								destroyEnemyTroll( collide.gameObject, true );
-								incrementScrores();
+								incrementScores();
 							}
 						}
 					}
@@ -211,7 +211,7 @@ public class GameplayController : MonoBehaviour
 			CancelInvoke( "accelerateEnemyTrollCreationIntervalInvokeCallback" );
 	}
 	
-	private void incrementScrores()
+	private void incrementScores()
 	{
 		scores++;
 	}
