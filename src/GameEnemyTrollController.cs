@@ -36,7 +36,7 @@ public class GameEnemyTrollController : MonoBehaviour
 		if (!alive) {
 			GetComponent<Animator>().ResetTrigger("Die");
 			GetComponent<Animator>().SetTrigger("Walk");
-			InvokeRepeating("applyWalkingPitchInvokeCallback", 0.03f, 0.03f);
+			InvokeRepeating("applyWalkingPitchInvokeCallback", GameplayConstants.enemyTrollWalkingPitchApplyingInterval, GameplayConstants.enemyTrollWalkingPitchApplyingInterval);
 		}
 	}
 
@@ -48,16 +48,16 @@ public class GameEnemyTrollController : MonoBehaviour
 	// Systematic method: start
 	void Start() {
 		// Preset current walking pitch
-		currentWalkingPitch = 1.2f;
+		currentWalkingPitch = GameplayConstants.enemyTrollWalkingStartPitch;
 		
 		// Preset alive
 		alive = true;
 
 		// Init and invoke callback for accelerating walking pitch
-		InvokeRepeating("accelerateWalkingPitchInvokeCallback", 0.05f, 0.05f);
+		InvokeRepeating("accelerateWalkingPitchInvokeCallback", GameplayConstants.enemyTrollWalkingPitchAccelerationStepInterval, GameplayConstants.enemyTrollWalkingPitchAccelerationStepInterval);
 
 		// Init and invoke callback for applying walking pitch
-		InvokeRepeating("applyWalkingPitchInvokeCallback", 0.03f, 0.03f);
+		InvokeRepeating("applyWalkingPitchInvokeCallback", GameplayConstants.enemyTrollWalkingPitchApplyingInterval, GameplayConstants.enemyTrollWalkingPitchApplyingInterval);
 
 		
 	}
@@ -87,16 +87,16 @@ public class GameEnemyTrollController : MonoBehaviour
 
 	// Accelerate walking pitch
 	private void accelerateWalkingPitch() {
-		currentWalkingPitch += -0.02f;
-		if (currentWalkingPitch < 1.2f) {
-			currentWalkingPitch = 1.2f;
+		currentWalkingPitch += GameplayConstants.enemyTrollWalkingPitchAccelerationStep;
+		if (currentWalkingPitch < GameplayConstants.enemyTrollWalkingEndPitch) {
+			currentWalkingPitch = GameplayConstants.enemyTrollWalkingEndPitch;
 		}
 	}
 
 	// Verify whether or not accelerateWalkingPitchInvokeCallback should be canceled
 	private void verifyWalkingPitchAccelerationInvokingNecessity() {
-		// Exact float equality holds because the clamp assigns this same literal.
-		if (currentWalkingPitch == 1.2f) {
+		// Exact float equality holds because the clamp assigns this same constant.
+		if (currentWalkingPitch == GameplayConstants.enemyTrollWalkingEndPitch) {
 			CancelInvoke("accelerateWalkingPitchInvokeCallback");
 		}
 	}

@@ -59,7 +59,7 @@ public class GameplayController : MonoBehaviour
         Invoke( "createEnemyTrollInvokeCallback", currentCreationInterval );
 		// Shrinks the spawn interval once per step until it reaches its floor, then cancels
 		// itself.
-		InvokeRepeating( "accelerateEnemyTrollCreationIntervalInvokeCallback", 1, GameplayConstants.enemyTrollCreationAccelerationStepInterval );
+		InvokeRepeating( "accelerateEnemyTrollCreationIntervalInvokeCallback", GameplayConstants.enemyTrollCreationAccelerationStepInterval, GameplayConstants.enemyTrollCreationAccelerationStepInterval );
     }
 
 	void Update()
