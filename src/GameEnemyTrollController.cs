@@ -78,7 +78,7 @@ public class GameEnemyTrollController : MonoBehaviour
 
 	// Apply walking pitch
 	private void applyWalkingPitch() {
-		Transform transform = GetComponent<Transform>() as Transform;
+		Transform transform = GetComponent<Transform>();
 		Vector3 position = transform.localPosition;
 		// Example: a pitch of 1.2 moves 0.036 units per call, one call each 0.03 s.
 		position.y -= currentWalkingPitch * GameplayConstants.enemyTrollWalkingPitchApplyingInterval;
@@ -103,9 +103,9 @@ public class GameEnemyTrollController : MonoBehaviour
 
 	// Play sound effect
 	private void playSoundEffect(string name) {
-		AudioSource[] audioSources = GetComponents<AudioSource>() as AudioSource[];
+		AudioSource[] audioSources = GetComponents<AudioSource>();
 		for (int i = 0; i < audioSources.Length; i++) {
-			AudioSource audioSource = audioSources[i] as AudioSource;
+			AudioSource audioSource = audioSources[i];
 			// The first source whose clip name matches plays; with no match nothing plays.
 			if (audioSource.clip.name == name) {
 				audioSource.Play();

@@ -251,7 +251,7 @@ public class GameplayController : MonoBehaviour
 	{
 		// Draw order counts down from the child count, so newer trolls get lower sortingOrder and
 		// are drawn behind older ones.
-		int sortingOrder = (int)( GetComponent<Transform>().childCount );
+		int sortingOrder = GetComponent<Transform>().childCount;
 		Renderer[] children = GetComponentsInChildren<Renderer>();
 		foreach( Renderer child in children )
 		{
